@@ -1,0 +1,44 @@
+using AuditApp.Android;
+using Plugin.CurrentActivity;
+using Android.App;
+using Android.Content.PM;
+using Android.Runtime;
+using Android.Support.V7.App;
+using Android.OS;
+using Android.Widget;
+using Xamarin.Forms.Platform.Android;
+
+namespace Ghalib.Droid
+{
+	/// <summary>
+	/// Rotation and size changes are handled in place instead of recreating the activity.
+	/// </summary>
+	[Activity(
+		Label = "Ghalib",
+		Icon = "@drawable/icon",
+		Theme = "@style/MainTheme",
+		ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
+	public class MainActivity : FormsAppCompatActivity
+	{
+		protected override void OnCreate(Bundle bundle)
+		{
+			// These must be set before base.OnCreate, which inflates these layouts.
+			TabLayoutResource = Resource.Layout.Tabbar;
+			ToolbarResource = Resource.Layout.Toolbar;
+
+			RequestedOrientation = ScreenOrientation.Portrait;
+
+			base.OnCreate(bundle);
+
+			// Forms must be initialised before LoadApplication.
+			Xamarin.Forms.Forms.Init(this, bundle);
+
+			AndroidPlaystoreAudit.Instance.AppStoreNotFound += (sender, e) => { Toast.MakeText(this, "Cannot find AppStore", ToastLength.Long).Show(); };
+			AndroidPlaystoreAudit.Instance.Run(this);
+            
+			LoadApplication(new App());
+
+		}
+
+	}
+}
