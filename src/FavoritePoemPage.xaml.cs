@@ -44,6 +44,7 @@ namespace Ghalib
                 await Navigation.PushModalAsync(new PoemPage(section, item.PoemIndex));
             }
             catch { }
+            PoemListView.SelectedItem = null;
 		}
 	}
 }

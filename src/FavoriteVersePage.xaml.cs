@@ -37,6 +37,7 @@ namespace Ghalib
 			try
 			{
 				var poetryItem = (sender as Button).BindingContext as Verse;
+				poetryItem.FavoriteVerse = false;
 				// The list view shows this same collection, so removing the verse here drops its
 				// row; the count label is not bound and must be refreshed by hand.
 				_verseList.Remove(poetryItem);

@@ -13,7 +13,7 @@ namespace Ghalib
 		/// Starts with a space. Search keeps only characters listed here plus digits, so without
 		/// the space words would run together and complete-word matching would fail.
 		/// </summary>
-		public const string URDU_ALPHABETS = " اآبپتٹثجچحخدڈذرڑزژسشصضطظعغفقکگلمنںوہھءیے";
+		public const string URDU_ALPHABETS = " اآبپتٹثجچحخدڈذرڑزژسشصضطظعغفقکگلمنںوہھءئیے";
 		private const string URDU_SYMBOLS = "ًٌٍَُِّ";
 
 		private bool _translationVisibility;

@@ -70,6 +70,8 @@ namespace Ghalib
 			Verse.ShowTranslation = !Verse.ShowTranslation;
 
 			UpdatePoem();
+			// Clearing the selection lets the same verse be tapped again to hide them.
+			PoemListView.SelectedItem = null;
         }
 		void NextButton_Clicked(object sender, EventArgs e)
 		{

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xamarin.Forms;
 using Xunit;
 
@@ -9,12 +11,17 @@ using Xunit;
 namespace Ghalib.Tests
 {
 	/// <summary>
-	/// Starts the app as the launcher does, from an empty properties store of the test's own, and
-	/// keeps what the stand-in host writes out.
+	/// Starts the app as the launcher does, from an empty properties store of the test's own, keeps
+	/// what the stand-in host writes out, and plays the user's taps.
 	/// </summary>
 	static class Host
 	{
 		public static StringWriter Output { get; private set; }
+
+		public static Page Screen
+		{
+			get { return Launcher.Program.OnScreen(); }
+		}
 
 		public static Page Start()
 		{
@@ -30,7 +37,61 @@ namespace Ghalib.Tests
 			Output = new StringWriter();
 			Console.SetOut(Output);
 			Launcher.Program.Start();
-			return Launcher.Program.OnScreen();
+			return Screen;
+		}
+
+		/// <summary>
+		/// The element and all below it, a list's rows included.
+		/// </summary>
+		public static IEnumerable<Element> All(Element element)
+		{
+			var children = element is ListView list
+				? ((ITemplatedItemsView<Cell>)list).TemplatedItems.Cast<ViewCell>().Select(row => (Element)row.View)
+				: ((IElementController)element).LogicalChildren;
+			return new[] { element }.Concat(children.SelectMany(All));
+		}
+
+		/// <summary>
+		/// Presses the first button under root that shows this text or image.
+		/// </summary>
+		public static void Tap(Element root, string textOrImage)
+		{
+			Button button = All(root).OfType<Button>().First(b => b.Text == textOrImage || b.Image?.File == textOrImage);
+			((IButtonController)button).SendClicked();
+		}
+
+		/// <summary>
+		/// The row of a list under root that shows this item.
+		/// </summary>
+		public static Element Row(Element root, object item)
+		{
+			return All(root).First(e => e.BindingContext == item);
+		}
+
+		public static void Choose(string list, object item)
+		{
+			Screen.FindByName<ListView>(list).SelectedItem = item;
+		}
+
+		/// <summary>
+		/// Android's back button.
+		/// </summary>
+		public static void Back()
+		{
+			Application.Current.MainPage.Navigation.PopModalAsync();
+		}
+
+		public static PoemPage OpenPoem(int section, int poem)
+		{
+			Start();
+			Choose("BooksListView", App.library[0][section]);
+			Choose("PoemListView", App.library[0][section][poem]);
+			return (PoemPage)Screen;
+		}
+
+		public static string[] Texts(Element root)
+		{
+			return All(root).OfType<Label>().Where(l => l.IsVisible).Select(l => l.Text).ToArray();
 		}
 	}
 }
