@@ -38,7 +38,6 @@ namespace Xamarin.Forms.Platform.Android
 		protected void LoadApplication(Application application)
 		{
 			_application = application;
-			Application.SetCurrentApplication(application);
 			application.SendStart();
 		}
 
