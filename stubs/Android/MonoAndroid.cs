@@ -53,8 +53,6 @@ namespace Android.Content.PM
 
 	public enum ScreenOrientation
 	{
-		Unspecified = -1,
-		Landscape = 0,
 		Portrait = 1
 	}
 }
@@ -114,7 +112,6 @@ namespace Android.Widget
 {
 	public enum ToastLength
 	{
-		Short = 0,
 		Long = 1
 	}
 

@@ -15,8 +15,9 @@ namespace Launcher
 		public static int Main()
 		{
 			Start();
-			Console.WriteLine("Screen: " + OnScreen().GetType().FullName);
-			Print(OnScreen(), "  ");
+			var page = OnScreen();
+			Console.WriteLine("Screen: " + page.GetType().FullName);
+			Print(page, "  ");
 			Pause();
 			return 0;
 		}
