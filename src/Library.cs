@@ -23,8 +23,8 @@ namespace Ghalib
 		{            
 			var assembly = typeof(Library).GetTypeInfo().Assembly;
 
-			var peotryStrean = assembly.GetManifestResourceStream("Ghalib.Resources.DewaaneGhalib.xml");
-			var audioMapXML = assembly.GetManifestResourceStream("Ghalib.Resources.AudioLinks.xml");
+			using var peotryStrean = assembly.GetManifestResourceStream("Ghalib.Resources.DewaaneGhalib.xml");
+			using var audioMapXML = assembly.GetManifestResourceStream("Ghalib.Resources.AudioLinks.xml");
 
 			XElement peotryXml = XElement.Load(peotryStrean);
 			XElement audioXml = XElement.Load(audioMapXML);

@@ -15,8 +15,7 @@ namespace Ghalib
         Section _section;
         int _poemIndex;
         /// <summary>
-        /// Both defaults mean the page was opened outside a poem, so Close returns to the main
-        /// page.
+        /// Both defaults mean the page was opened outside a poem.
         /// </summary>
         public SettingsPage(Section section = null, int poemIndex = 0)
         {
@@ -70,12 +69,9 @@ namespace Ghalib
         {
             try
             {
-                // Close pushes a new modal page instead of popping this one, reopening the poem at
-                // the saved index.
-                if (_section == null)
-                    await Navigation.PushModalAsync(new MainPage());
-                else
-                    await Navigation.PushModalAsync(new PoemPage(_section, _poemIndex));
+                // Close pops this page, back to the page that opened it; a poem page reloads its
+                // poem and background when it appears again.
+                await Navigation.PopModalAsync();
             }
             catch { }
         }

@@ -1,3 +1,4 @@
+using System;
 using AuditApp.Android;
 using Plugin.CurrentActivity;
 using Android.App;
@@ -20,6 +21,8 @@ namespace Ghalib.Droid
 		ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
 	public class MainActivity : FormsAppCompatActivity
 	{
+		EventHandler _appStoreNotFound;
+
 		protected override void OnCreate(Bundle bundle)
 		{
 			// These must be set before base.OnCreate, which inflates these layouts.
@@ -33,11 +36,19 @@ namespace Ghalib.Droid
 			// Forms must be initialised before LoadApplication.
 			Xamarin.Forms.Forms.Init(this, bundle);
 
-			AndroidPlaystoreAudit.Instance.AppStoreNotFound += (sender, e) => { Toast.MakeText(this, "Cannot find AppStore", ToastLength.Long).Show(); };
+			_appStoreNotFound = (sender, e) => { Toast.MakeText(this, "Cannot find AppStore", ToastLength.Long).Show(); };
+			AndroidPlaystoreAudit.Instance.AppStoreNotFound += _appStoreNotFound;
 			AndroidPlaystoreAudit.Instance.Run(this);
             
 			LoadApplication(new App());
 
+		}
+
+		// The audit outlives this activity, so its handler goes with the activity.
+		protected override void OnDestroy()
+		{
+			AndroidPlaystoreAudit.Instance.AppStoreNotFound -= _appStoreNotFound;
+			base.OnDestroy();
 		}
 
 	}

@@ -87,6 +87,10 @@ namespace Android.App
 		{
 		}
 
+		protected virtual void OnDestroy()
+		{
+		}
+
 		/// <summary>
 		/// As on Android, the host creates the activity and runs its OnCreate.
 		/// </summary>

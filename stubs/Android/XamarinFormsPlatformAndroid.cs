@@ -1,10 +1,12 @@
 // Stand-in for Xamarin.Forms.Platform.Android, which renders a Xamarin.Forms app on Android.
 // There is no screen here: the app's pages live in Xamarin.Forms itself (the real package), and
-// this part only sets Xamarin.Forms up, keeps Application.Properties in a file, and runs the
-// app's start and sleep with the activity's lifecycle.
+// this part only sets Xamarin.Forms up, keeps Application.Properties in a file, runs the app's
+// start and sleep with the activity's lifecycle, and, as Android's platform does, makes the page
+// that a modal page covers disappear and appear again when that page is popped.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
@@ -38,7 +40,20 @@ namespace Xamarin.Forms.Platform.Android
 		protected void LoadApplication(Application application)
 		{
 			_application = application;
+			application.ModalPushing += (sender, e) => ((IPageController)PageBelowModal(application)).SendDisappearing();
+			application.ModalPushed += (sender, e) => ((IPageController)e.Modal).SendAppearing();
+			application.ModalPopping += (sender, e) => ((IPageController)e.Modal).SendDisappearing();
+			application.ModalPopped += (sender, e) => ((IPageController)PageBelowModal(application)).SendAppearing();
 			application.SendStart();
+		}
+
+		/// <summary>
+		/// The top page of the modal stack, else the main page: while a modal page is pushed or
+		/// after it is popped, the page under it.
+		/// </summary>
+		static Page PageBelowModal(Application application)
+		{
+			return application.MainPage.Navigation.ModalStack.LastOrDefault() ?? application.MainPage;
 		}
 
 		protected override void OnPause()

@@ -185,15 +185,26 @@ namespace Ghalib.Tests
 				Host.Output.ToString().Split('\n').Where(l => l.StartsWith("Open link")));
 
 			Host.Tap(settings, "Close");
+			var modals = Application.Current.MainPage.Navigation.ModalStack;
+			Assert.Empty(modals);
 			Assert.IsType<MainPage>(Host.Screen);
 			Host.Choose("BooksListView", Book[0]);
 			Assert.Null(Host.Screen.BackgroundImage);
 			Host.Choose("PoemListView", Book[0][1]);
 			var poem = Host.Screen;
 			Assert.Null(poem.BackgroundImage);
+			for (int i = 0; i < 2; i++)
+			{
+				Host.Tap(poem, "settings.png");
+				Host.Tap(Host.Screen, "Close");
+				Assert.Same(poem, Host.Screen);
+				Assert.Equal(2, modals.Count);
+			}
 			Host.Tap(poem, "settings.png");
+			Host.Tap(Host.Screen, "check.png");
 			Host.Tap(Host.Screen, "Close");
-			Assert.Same(Book[0][1], Assert.IsType<PoemPage>(Host.Screen).BindingContext);
+			Assert.Equal("PageBackground01.png", ((FileImageSource)poem.BackgroundImage).File);
+			Assert.Same(Book[0][1], poem.BindingContext);
 		}
 
 		[Fact]
