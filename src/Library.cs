@@ -23,17 +23,17 @@ namespace Ghalib
 		{            
 			var assembly = typeof(Library).GetTypeInfo().Assembly;
 
-			using var peotryStrean = assembly.GetManifestResourceStream("Ghalib.Resources.DewaaneGhalib.xml");
-			using var audioMapXML = assembly.GetManifestResourceStream("Ghalib.Resources.AudioLinks.xml");
+			using var poetryStream = assembly.GetManifestResourceStream("Ghalib.Resources.DewaaneGhalib.xml");
+			using var audioStream = assembly.GetManifestResourceStream("Ghalib.Resources.AudioLinks.xml");
 
-			XElement peotryXml = XElement.Load(peotryStrean);
-			XElement audioXml = XElement.Load(audioMapXML);
+			XElement poetryXml = XElement.Load(poetryStream);
+			XElement audioXml = XElement.Load(audioStream);
 			
-			_name = (string)peotryXml.Attribute("Name");
+			_name = (string)poetryXml.Attribute("Name");
 
 			int nBook = 0;
 
-			foreach (var book in peotryXml.Descendants("Book"))
+			foreach (var book in poetryXml.Descendants("Book"))
 			{
 				var bookId = (string)book.Attribute("ID");
 				var volumeName = (string)book.Attribute("Name");
@@ -59,11 +59,11 @@ namespace Ghalib
 						var poemStatus = false;
 						var fullPoemName = volumeName + " - " + sectionName + " - " + poemName;
 
-						var PoemID = string.Format("{0}-{1}-{2}", bookId, sectionId, poemId);
+						var fullPoemId = string.Format("{0}-{1}-{2}", bookId, sectionId, poemId);
 						// Audio entries are matched on the composite book-section-poem ID taken
 						// from the XML attributes, e.g. "1-2-5". A poem with no match gets an
 						// empty list.
-						var audioLinks = from al in audioXml.Elements("Audio") where (string)al.Attribute("PoemID") == PoemID select al;
+						var audioLinks = from al in audioXml.Elements("Audio") where (string)al.Attribute("PoemID") == fullPoemId select al;
 
 						var audios = new ObservableCollection<Audio>();
 						foreach (var audio in audioLinks)
@@ -75,21 +75,21 @@ namespace Ghalib
 							// The explicit bool conversion throws when Premium is missing or not
 							// "true"/"false", so every Audio element needs it.
 							var premium = (bool)audio.Attribute("Premium");
-							Uri _uri = null;
+							Uri uri = null;
 							// A missing, relative or malformed Uri still adds the Audio, but with
 							// a null link.
 							if(Uri.IsWellFormedUriString(url, UriKind.Absolute))
 							{
-								_uri = new Uri((string)url);
+								uri = new Uri(url);
 
 							}
 
-							audios.Add(new Audio(_uri, premium, artist, title, length));
+							audios.Add(new Audio(uri, premium, artist, title, length));
 						}
 
 						// Counts verses across the whole poem, not per Para. A verse without an ID
 						// therefore gets its zero-based position, so the fourth verse becomes "3".
-						int nPara = 0;
+						int nVerse = 0;
 						var verseList = new ObservableCollection<Verse>();
 
 
@@ -102,7 +102,7 @@ namespace Ghalib
 								var verseId = (string)ver.Attribute("ID");
 								if (string.IsNullOrWhiteSpace(verseId))
 								{
-									verseId = nPara.ToString();
+									verseId = nVerse.ToString();
 								}
 
 								var textOriginal = "";
@@ -137,12 +137,12 @@ namespace Ghalib
 								// This string keys the verse's favourite flag in
 								// Application.Current.Properties. Changing its format or the XML
 								// IDs leaves saved favourites behind.
-								string verse_id = string.Format("{0}-{1}-{2}-{3}", bookId, sectionId, poemId, verseId);
+								string fullVerseId = string.Format("{0}-{1}-{2}-{3}", bookId, sectionId, poemId, verseId);
 
-								verseList.Add(new Verse(verseId, verse_id, fullPoemName, heading, textOriginal, textUrdu, textEnglish));
+								verseList.Add(new Verse(verseId, fullVerseId, fullPoemName, heading, textOriginal, textUrdu, textEnglish));
 								// Only the first verse of a Para carries its heading.
 								heading = "";
-								nPara += 1;
+								nVerse += 1;
 							}
 						}
 
@@ -153,8 +153,8 @@ namespace Ghalib
 						poemList.Add(poemObject);
 					}
 
-					var secttionObject = new Section(sectionName, volumeName, nSection, poemList);
-					sectionList.Add(secttionObject);
+					var sectionObject = new Section(sectionName, volumeName, nSection, poemList);
+					sectionList.Add(sectionObject);
 					nSection += 1;
 				}
 
