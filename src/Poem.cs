@@ -72,11 +72,11 @@ namespace Ghalib
 
 			for(int i=0; i<audios.Count; i++)
 			{
-				if (audios[i].Premium == true)
+				if (audios[i].Premium)
 				{
 					HasPremiumAudios = true;
 					break;
-				};
+				}
 			}
 		}
 
@@ -93,10 +93,9 @@ namespace Ghalib
 			var tempText = new StringBuilder();
 			foreach (char c in poemText)
 			{
-				string text = c.ToString();
 				// Diacritics, punctuation and Latin letters are dropped from the poem text but not
 				// from searchText, so a query containing them never matches.
-				if (URDU_ALPHABETS.Contains(text) || Char.IsDigit(c))
+				if (URDU_ALPHABETS.Contains(c) || Char.IsDigit(c))
 				{
 					tempText.Append(c);
 				}
@@ -230,7 +229,7 @@ namespace Ghalib
 		}
 
 
-		private string GetSeachableText()
+		private string GetSearchableText()
 		{           
 			// The result is cached only when non-empty, and unlike Search it keeps no digits.
 			if (string.IsNullOrEmpty(_searchableText))
@@ -243,10 +242,9 @@ namespace Ghalib
 				var tempText = new StringBuilder();
 				foreach (char c in _searchableText)
 				{
-					string text = c.ToString();
-					if (URDU_ALPHABETS.Contains(text))
+					if (URDU_ALPHABETS.Contains(c))
 					{
-						tempText.Append(text);
+						tempText.Append(c);
 					}
 				}
 				_searchableText = tempText.ToString();

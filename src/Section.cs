@@ -45,7 +45,7 @@ namespace Ghalib
 		{
 			get
 			{
-				return this.Count();
+				return Count;
 			}
 		}
 	}
