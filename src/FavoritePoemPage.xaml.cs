@@ -13,8 +13,7 @@ namespace Ghalib
             NavigationPage.SetHasNavigationBar(this, false);
 			
 			// get favorite poems
-			ObservableCollection<Poem> poems = new ObservableCollection<Poem> ();
-			poems = App.library.FavoritePoems ();
+			ObservableCollection<Poem> poems = App.library.FavoritePoems ();
 
             // set listview item count
             ListCount.Text = poems.Count.ToString();

@@ -8,21 +8,21 @@ namespace Ghalib
 	using global::Xamarin.Forms;
 	using global::Xamarin.Forms.Xaml;
 
-	public partial class FavoriteVersePage : global::Xamarin.Forms.ContentPage
+	public partial class FavoriteVersePage : ContentPage
 	{
-		ObservableCollection<Verse> _verseList = new ObservableCollection<Verse>();
+		ObservableCollection<Verse> _verseList;
 
 		public FavoriteVersePage()
 		{
 			InitializeComponent();
-			global::Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
+			NavigationPage.SetHasNavigationBar(this, false);
 			_verseList = App.library.FavoriteVerses();
 			ListCount.Text = _verseList.Count.ToString();
 			this.BindingContext = _verseList;
 			this.VerseListView.ItemsSource = _verseList;
 
 			//Checking User Preference for BackGround
-			if ((bool)Application.Current.Properties["ShowPlainBackground"] == true)
+			if ((bool)Application.Current.Properties["ShowPlainBackground"])
 			{
 				// The XAML sets a background image by default, so it must be cleared here.
 				this.BackgroundImage = null;
@@ -36,11 +36,11 @@ namespace Ghalib
 		{
 			try
 			{
-				var poetryItem = (sender as Button).BindingContext as Verse;
-				poetryItem.FavoriteVerse = false;
+				var verse = (sender as Button).BindingContext as Verse;
+				verse.FavoriteVerse = false;
 				// The list view shows this same collection, so removing the verse here drops its
 				// row; the count label is not bound and must be refreshed by hand.
-				_verseList.Remove(poetryItem);
+				_verseList.Remove(verse);
 				ListCount.Text = _verseList.Count.ToString();
 			}
 			catch { }

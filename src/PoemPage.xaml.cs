@@ -27,7 +27,7 @@ namespace Ghalib
             PoemListView.ItemsSource = null;
 
             UpdatePoem();
-            if (( bool)Application.Current.Properties["ShowPlainBackground"]==true)
+            if ((bool)Application.Current.Properties["ShowPlainBackground"])
                 this.BackgroundImage = null;
             else
                 this.BackgroundImage = "PageBackground01.png";
@@ -54,20 +54,20 @@ namespace Ghalib
 
 
             }
-            catch(Exception ex)
+            catch
             {
 
             }
         }
         void OnItemSelected(object sender, SelectedItemChangedEventArgs args)
 		{
-			var Verse = args.SelectedItem as Verse;
-			if (Verse == null)
+			var verse = args.SelectedItem as Verse;
+			if (verse == null)
 				return;
 
 			// The translation row and its two buttons bind to ShowTranslation, so reloading the
 			// poem shows or hides them.
-			Verse.ShowTranslation = !Verse.ShowTranslation;
+			verse.ShowTranslation = !verse.ShowTranslation;
 
 			UpdatePoem();
 			// Clearing the selection lets the same verse be tapped again to hide them.

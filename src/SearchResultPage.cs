@@ -14,19 +14,17 @@ namespace Ghalib
             // set navigation bar off
             NavigationPage.SetHasNavigationBar(this, false);
 
-            ObservableCollection<Poem> coll = new ObservableCollection<Poem>();
-
             // The page shows the library's own result collection.
-            coll = App.library.SearchResults;
+            ObservableCollection<Poem> results = App.library.SearchResults;
 
             SearchText.Text = App.library.SearchText;
 
             // Read once, so later changes to the shared results collection leave this count stale.
-            ListCount.Text = coll.Count.ToString();
+            ListCount.Text = results.Count.ToString();
 
-            this.BindingContext = coll;
+            this.BindingContext = results;
 
-            PoemListView.ItemsSource = coll;
+            PoemListView.ItemsSource = results;
             
         }
 
@@ -40,11 +38,10 @@ namespace Ghalib
                 return;
 
             Section section = App.library[poem.BookIndex][poem.SectionIndex];
-            int selectedItem = poem.PoemIndex;
 
             try
             {
-                await Navigation.PushModalAsync(new PoemPage(section, selectedItem));
+                await Navigation.PushModalAsync(new PoemPage(section, poem.PoemIndex));
             }
             catch
             {
