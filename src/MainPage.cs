@@ -19,7 +19,7 @@ namespace Ghalib
 			// section list below.
 			BindingContext = App.library[0];
 			
-			BooksListView.ItemsSource = App.library[0];
+			SectionListView.ItemsSource = App.library[0];
 		}
 		
 
@@ -35,7 +35,7 @@ namespace Ghalib
 			} finally {
 				// Clearing the selection lets the same section be chosen again, and it raises
 				// ItemSelected again with null, which the check above ignores.
-				BooksListView.SelectedItem = null;
+				SectionListView.SelectedItem = null;
 			}
 		}
 		

@@ -84,7 +84,7 @@ namespace Ghalib.Tests
 		public static PoemPage OpenPoem(int section, int poem)
 		{
 			Start();
-			Choose("BooksListView", App.library[0][section]);
+			Choose("SectionListView", App.library[0][section]);
 			Choose("PoemListView", App.library[0][section][poem]);
 			return (PoemPage)Screen;
 		}

@@ -15,17 +15,17 @@ namespace Ghalib.Tests
 		public void MainPageOpensTheChosenSection()
 		{
 			var main = Host.Start();
-			Host.Choose("BooksListView", Book[1]);
+			Host.Choose("SectionListView", Book[1]);
 
 			Assert.Same(Book[1], Assert.IsType<SectionPage>(Host.Screen).BindingContext);
-			Assert.Null(main.FindByName<ListView>("BooksListView").SelectedItem);
+			Assert.Null(main.FindByName<ListView>("SectionListView").SelectedItem);
 		}
 
 		[Fact]
 		public void SectionPageMovesBetweenSectionsAndOpensAPoem()
 		{
 			Host.Start();
-			Host.Choose("BooksListView", Book[0]);
+			Host.Choose("SectionListView", Book[0]);
 			var page = Host.Screen;
 			Button next = page.FindByName<Button>("NextButton"), prev = page.FindByName<Button>("PrevButton");
 			Assert.Equal(new[] { true, false }, new[] { next.IsVisible, prev.IsVisible });
@@ -188,7 +188,7 @@ namespace Ghalib.Tests
 			var modals = Application.Current.MainPage.Navigation.ModalStack;
 			Assert.Empty(modals);
 			Assert.IsType<MainPage>(Host.Screen);
-			Host.Choose("BooksListView", Book[0]);
+			Host.Choose("SectionListView", Book[0]);
 			Assert.Null(Host.Screen.BackgroundImage);
 			Host.Choose("PoemListView", Book[0][1]);
 			var poem = Host.Screen;
